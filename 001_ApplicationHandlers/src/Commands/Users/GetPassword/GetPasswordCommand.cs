@@ -1,0 +1,17 @@
+using Application.Abstractions.Messaging;
+using Application.Services;
+using ErrorOr;
+using FluentValidation;
+using SharedKernel;
+
+namespace Application.Handlers.Commands.Users.GetPassword;
+
+public sealed record GetPasswordCommand(string PayerUtin) : ICommand<MessageClass?>;
+
+internal sealed class GetPasswordCommandValidator : AbstractValidator<GetPasswordCommand>
+{
+    public GetPasswordCommandValidator()
+    {
+        RuleFor(c => c.PayerUtin).NotEmpty();
+    }
+}

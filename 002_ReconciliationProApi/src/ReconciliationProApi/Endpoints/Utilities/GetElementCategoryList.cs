@@ -1,0 +1,34 @@
+using Application.Handlers.Queries.Bank;
+using Domain.External.Dtos.Bank;
+using MediatR;
+using Web.Api.Endpoints;
+
+namespace ReconciliationProApi.Endpoints.Utilities;
+
+/// <summary>
+/// Maps the transaction element category lookup as a version 1 GET route; it is picked up through
+/// IEndpoint.
+/// </summary>
+internal sealed class GetElementCategoryList : IEndpoint
+{
+    public void MapEndpoint(IEndpointRouteBuilder app)
+    {
+        app.MapGet("api/v{version:apiVersion}/Utilities/Get-Transaction-Element-Categories-List", async (
+                ISender sender,
+                CancellationToken cancellationToken) =>
+            {
+                var query = new GetElementCategoryListQuery();
+                // The handler's result is returned in full with status 200, so any failure has to
+                // surface as an exception rather than a problem response.
+                var result = await sender.Send(query, cancellationToken);
+                return Results.Ok(result);
+            })
+            .WithTags("Utilities")
+            .WithName("GetElementCategoryList")
+            .Produces(200)
+            .ProducesProblem(400)
+            .ProducesProblem(500)
+            .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
+            .MapToApiVersion(1);
+    }
+}
