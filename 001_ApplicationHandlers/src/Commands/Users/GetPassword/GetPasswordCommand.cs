@@ -1,5 +1,4 @@
 using Application.Abstractions.Messaging;
-using Application.Services;
 using ErrorOr;
 using FluentValidation;
 using SharedKernel;

@@ -2,7 +2,6 @@ using Application.Abstractions.Authentication.KeyCloak;
 using Application.Abstractions.Data;
 using Application.Abstractions.EntityRepositories.Users;
 using Application.Abstractions.Messaging;
-using Application.Handlers.Commands.Users.CreateUser;
 using Application.Helper;
 using Dapper;
 using ErrorOr;

@@ -1,7 +1,5 @@
 using Application.Abstractions.Authentication.Custom;
 using Application.Abstractions.EntityRepositories.Users;
-using Application.Abstractions.External.OperationContext;
-using Application.Abstractions.External.Services;
 using Application.Abstractions.Messaging;
 using Application.Helper;
 

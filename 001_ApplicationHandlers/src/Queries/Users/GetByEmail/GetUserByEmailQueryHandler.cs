@@ -1,8 +1,5 @@
 using Application.Abstractions.Authentication.Custom;
 using Application.Abstractions.EntityRepositories.Users;
-using Application.Abstractions.Exceptions.User;
-using Application.Abstractions.External.OperationContext;
-using Application.Abstractions.External.Services;
 using Application.Abstractions.Messaging;
 
 using ErrorOr;

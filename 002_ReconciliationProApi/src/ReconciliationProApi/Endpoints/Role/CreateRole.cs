@@ -23,7 +23,7 @@ internal sealed class CreateRole : IEndpoint
                     errors => CustomResults.Problem(result));
             })
             .WithName(nameof(CreateRole))
-            .WithTags(nameof(UserRole))
+            .WithTags(Tags.UserRole)
             .Produces<MessageClass>()
             .ProducesProblem(400)
             .ProducesProblem(500)

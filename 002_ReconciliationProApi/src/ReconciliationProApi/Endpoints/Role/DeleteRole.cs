@@ -24,7 +24,7 @@ internal sealed class DeleteRole : IEndpoint
             })
             .RequireAuthorization()
             .WithName(nameof(DeleteRole))
-            .WithTags(nameof(UserRole))
+            .WithTags(Tags.UserRole)
             .Produces<MessageClass>()
             .ProducesProblem(400)
             .ProducesProblem(500)

@@ -22,7 +22,7 @@ internal sealed class GetAllRoles : IEndpoint
             })
             .RequireAuthorization()
             .WithName(nameof(GetAllRoles))
-            .WithTags(nameof(UserRole))
+            .WithTags(Tags.UserRole)
             .Produces<IQueryable<IdentityRole>>()
             .ProducesProblem(400)
             .ProducesProblem(500)

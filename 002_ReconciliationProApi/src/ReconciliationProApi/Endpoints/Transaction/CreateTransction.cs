@@ -10,7 +10,6 @@ using Scalar.AspNetCore;
 using MediatR;
 using Application.Handlers.Queries.Transaction.Create;
 using Domain.Models;
-using Web.Api.Abstractions.RequestHandler;
 using Web.Api.Endpoints;
 using Web.Api.Extensions;
 

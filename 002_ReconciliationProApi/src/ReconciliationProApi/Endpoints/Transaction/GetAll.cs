@@ -7,7 +7,6 @@ using Asp.Versioning.Conventions;
 using Scalar.AspNetCore;
 using MediatR;
 using Application.Handlers.Queries.Transaction.GetAll;
-using Web.Api.Abstractions.RequestHandler;
 using Web.Api.Endpoints;
 using Web.Api.Extensions;
 

@@ -6,7 +6,6 @@ using Microsoft.AspNetCore.Routing;
 using Asp.Versioning.Conventions;
 using Scalar.AspNetCore;
 using MediatR;
-using Web.Api.Abstractions.RequestHandler;
 using Web.Api.Endpoints;
 using Web.Api.Extensions;
 using Application.Handlers.Queries.Transaction.GetById;

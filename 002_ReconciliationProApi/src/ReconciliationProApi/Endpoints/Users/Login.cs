@@ -15,7 +15,6 @@ using Application.Handlers.Commands.Users.Login;
 
 using SharedKernel;
 
-using Web.Api.Abstractions.RequestHandler;
 using Web.Api.Endpoints;
 using Web.Api.Extensions;
 

@@ -10,7 +10,6 @@ using MediatR;
 using Application.Abstractions.ExceptionHandlers;
 using Application.Handlers.Commands.Users.ResetPassword;
 using Application.Models;
-using Web.Api.Abstractions.RequestHandler;
 using Web.Api.Endpoints;
 using Web.Api.Extensions;
 

@@ -1,0 +1,19 @@
+using ErrorOr;
+using MediatR;
+
+namespace Application.Abstractions.Messaging;
+
+public interface ICommand<TResponse> : IRequest<ErrorOr<TResponse>>;
+
+public interface ICommandHandler<in TCommand, TResponse> : IRequestHandler<TCommand, ErrorOr<TResponse>>
+    where TCommand : ICommand<TResponse>;
+
+public interface IQuery<TResponse> : IRequest<ErrorOr<TResponse>>;
+
+public interface IQueryHandler<in TQuery, TResponse> : IRequestHandler<TQuery, ErrorOr<TResponse>>
+    where TQuery : IQuery<TResponse>;
+
+/// <summary>
+/// Marks a command as one that runs as a unit of work.
+/// </summary>
+public interface ITransactional;

@@ -1,0 +1,5 @@
+using MediatR;
+
+namespace Domain.Application.DomainEvents.Users;
+
+public sealed record UserRegisteredDomainEvent(string UserId) : INotification;
