@@ -17,8 +17,8 @@ namespace Application.Handlers.Commands.Periods
         }
 
         /// <summary>
-        /// Maps the DTO to a new period and returns its PeriodId. PeriodClosed is always set to
-        /// true whatever the request holds. CreatedAt is the server's UTC time.
+        /// Maps the DTO to a new period and returns its PeriodId. A new period starts open
+        /// (PeriodClosed false). CreatedAt is the server's UTC time.
         /// </summary>
         public async Task<long> Handle(CreateReconcilePeriodCommand request, CancellationToken cancellationToken)
         {
@@ -33,7 +33,7 @@ namespace Application.Handlers.Commands.Periods
                 CreatedBy = request.Request.CreatedBy,
                 CreatedAt = DateTime.UtcNow,
                 IsActive = request.Request.IsActive,
-                PeriodClosed = true
+                PeriodClosed = false
             };
 
 
