@@ -61,6 +61,10 @@ namespace Application.Handlers.Commands.Permissions.CreatePermission
                 PermissionOrder = command.PermissionOrder,
                 PermissionUrl = command.PermissionUrl,
                 ParentPermissionCode = command.ParentPermissionCode,
+                SectionName = command.SectionName,
+                MenuFileName = command.MenuFileName,
+                ImgClass = command.ImgClass,
+                SectionImgClass = command.SectionImgClass,
                 RoleId = command.RoleId,
                 CreatedAt = DateTime.UtcNow,
                 CreatedBy = "System Admin"

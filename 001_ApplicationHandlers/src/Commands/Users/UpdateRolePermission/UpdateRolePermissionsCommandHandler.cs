@@ -25,7 +25,7 @@ internal sealed class UpdateRolePermissionsCommandHandler(
     public async Task<ErrorOr<MessageClass>> Handle(UpdateRolePermissionsCommand command, CancellationToken cancellationToken)
     {
         // Check if role Exist
-        if (await _userRepository.GetByIdAsync(command.RoleId, cancellationToken) is null)
+        if (await _userRepository.GetRoleByIdAsync(command.RoleId) is null)
         {
             return Error.NotFound("Role.NotFound", "Role was not found");
         }

@@ -20,6 +20,7 @@ internal sealed class GetAllUsers : IEndpoint
                 PageSize = loadOptions.LoadOptions.Take
             };
             var result = await sender.Send(query, cancellationToken);
+            loadOptions.LoadOptions.Skip = 0; // the query has already skipped to the page
             return result.MatchWithValue(
                 data => Results.Ok(DataSourceLoader.Load(data.Data, loadOptions.LoadOptions)),
                 _ => Application.Abstractions.ExceptionHandlers.CustomResults.Problem(result));
