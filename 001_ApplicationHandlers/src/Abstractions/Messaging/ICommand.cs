@@ -14,6 +14,6 @@ public interface IQueryHandler<in TQuery, TResponse> : IRequestHandler<TQuery, E
     where TQuery : IQuery<TResponse>;
 
 /// <summary>
-/// Marks a command as one that runs as a unit of work.
+/// A marker that commands carry; no pipeline behaviour reads it yet.
 /// </summary>
 public interface ITransactional;

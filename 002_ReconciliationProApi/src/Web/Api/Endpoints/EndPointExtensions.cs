@@ -1,7 +1,7 @@
-// ReSharper disable once CheckNamespace
 using System.Reflection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
 
+// ReSharper disable once CheckNamespace
 namespace Web.Api.Endpoints;
 
 public static class EndPointExtensions
