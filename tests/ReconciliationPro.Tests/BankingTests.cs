@@ -30,6 +30,8 @@ public sealed class BankingTests(ApiFactory factory)
 
         var updated = await _client.PostAsJsonAsync("api/v1/BankAccount/Update-BankAccount", new { request = Account(id, "Payroll") });
         Assert.True(await updated.Content.ReadFromJsonAsync<bool>());
+        var reread = await _client.GetFromJsonAsync<JsonElement>($"api/v1/BankAccount/Get-Bank-Account-By-Id/{id}");
+        Assert.Equal(read.GetProperty("createdAt").GetString(), reread.GetProperty("createdAt").GetString());
 
         var all = await _client.GetFromJsonAsync<JsonElement>("api/v1/BankAccount/Get-All-Bank-Account");
         Assert.Contains(all.EnumerateArray(), a => a.GetProperty("accountId").GetInt64() == id
@@ -107,7 +109,8 @@ public sealed class BankingTests(ApiFactory factory)
         Assert.Equal(HttpStatusCode.OK, (await _client.PostAsJsonAsync("api/v1/Transaction/Update-Transaction-Definition", new { updaterequest = update })).StatusCode);
         var all = await _client.GetFromJsonAsync<JsonElement>("api/v1/Transaction/Get-All-Transaction-Lists");
         Assert.Contains(all.GetProperty("data").EnumerateArray(), t => t.GetProperty("transID").GetInt64() == id
-            && t.GetProperty("description").GetString() == "Bank charge" && t.GetProperty("elementCategoryID").GetInt64() == 4);
+            && t.GetProperty("description").GetString() == "Bank charge" && t.GetProperty("elementCategoryID").GetInt64() == 4
+            && t.GetProperty("createdAt").GetString() == read.GetProperty("createdAt").GetString());
 
         var unknown = await _client.PostAsJsonAsync("api/v1/Transaction/Update-Transaction-Definition", new { updaterequest = update with { transID = 999999L } });
         Assert.Equal(HttpStatusCode.NotFound, unknown.StatusCode);

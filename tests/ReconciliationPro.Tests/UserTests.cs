@@ -49,6 +49,8 @@ public sealed class UserTests(ApiFactory factory)
         var profile = await client.GetFromJsonAsync<JsonElement>($"api/v1/users/get-user-by-userId?userId={userId}");
         Assert.Equal("Chidi", profile.GetProperty("firstName").GetString());
         Assert.Equal("Eze", profile.GetProperty("lastName").GetString());
+        Assert.Equal(HttpStatusCode.NotFound, (await client.PostAsJsonAsync("api/v1/users/update-user-profile",
+            new { email = ApiFactory.NewEmail(), firstName = "No", lastName = "One" })).StatusCode);
 
         Assert.Equal(HttpStatusCode.Unauthorized, (await client.GetAsync($"api/v1/users/get-user-by-userId?userId={other.UserId}")).StatusCode);
         Assert.Equal(HttpStatusCode.Unauthorized, (await factory.CreateClient().GetAsync($"api/v1/users/get-user-by-userId?userId={userId}")).StatusCode);

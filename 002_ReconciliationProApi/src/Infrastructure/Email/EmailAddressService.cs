@@ -34,6 +34,7 @@ internal sealed class EmailAddressService(IConfiguration configuration, Applicat
         var user = await context.Users.FirstOrDefaultAsync(u => u.NormalizedEmail == email.ToUpperInvariant())
             ?? throw new InvalidOperationException($"No user has the e-mail {email}.");
         user.VerificationToken = Guid.NewGuid().ToString();
+        user.Verified = null;
         await context.SaveChangesAsync();
 
         var body = (await File.ReadAllTextAsync(templatePath))

@@ -28,6 +28,7 @@ internal sealed class BankAccountRepository(ApplicationDbContext context) : IBan
     {
         var stored = await GetByIdAsync(bankAccount.AccountId);
         if (stored is null) return null;
+        bankAccount.CreatedAt = stored.CreatedAt; // an update keeps the creation time
         context.Entry(stored).CurrentValues.SetValues(bankAccount);
         await context.SaveChangesAsync();
         return stored;
@@ -120,6 +121,7 @@ internal sealed class TransactionDefinitionRepository(ApplicationDbContext conte
     {
         var stored = await context.TransactionDefinitions.FindAsync(definition.TransID);
         if (stored is null) return null;
+        definition.CreatedAt = stored.CreatedAt; // an update keeps the creation time
         context.Entry(stored).CurrentValues.SetValues(definition);
         await context.SaveChangesAsync();
         return stored;

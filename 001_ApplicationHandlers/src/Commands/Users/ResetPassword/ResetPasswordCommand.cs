@@ -44,7 +44,8 @@ internal sealed class ResetPasswordCommandHandler : ICommandHandler<ResetPasswor
 
             var hashedPassword = _passwordHasher.HashPassword(user, command.NewPassword);
 
-            if (!string.IsNullOrEmpty(user.UserName))
+            // A recovery request clears Verified and this reset sets it, so a token resets once.
+            if (!string.IsNullOrEmpty(user.UserName) && user.Verified is null)
             {
                 user.Verified = DateTime.Now;
                 user.PasswordHash = hashedPassword;

@@ -38,6 +38,10 @@ internal sealed class UpdateUserProfileCommandHandler(
         try
         {
             bool existingUserEntity = await _accountsUsersClient.GetAnyByUserEmailAsync(command.Email, cancellationToken);
+            if (!existingUserEntity)
+            {
+                return Errors.Common.NotFound("User", command.Email);
+            }
 
             //save the Identity user in the tbl_users table
             var user = new User()
