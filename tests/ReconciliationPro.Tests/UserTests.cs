@@ -67,6 +67,8 @@ public sealed class UserTests(ApiFactory factory)
 
         async Task<JsonElement> Page(int skip) => await (await client.PostAsJsonAsync("api/v1/users/get-all-users",
             new { loadOptions = new { skip, take = 1 } })).Content.ReadFromJsonAsync<JsonElement>();
+        Assert.Equal(HttpStatusCode.Unauthorized, (await factory.CreateClient().PostAsJsonAsync("api/v1/users/get-all-users",
+            new { loadOptions = new { skip = 0, take = 1 } })).StatusCode);
         var first = await Page(0);
         var second = await Page(1);
         Assert.Equal(1, first.GetArrayLength());
@@ -88,6 +90,7 @@ public sealed class UserTests(ApiFactory factory)
         Assert.Equal(HttpStatusCode.Conflict, (await client.PostAsJsonAsync("api/v1/create-role", new { roleName = name })).StatusCode);
         var roleId = factory.Db(db => db.Roles.Single(r => r.Name == name).Id);
 
+        Assert.Equal(HttpStatusCode.Unauthorized, (await factory.CreateClient().PostAsJsonAsync("api/v1/update-role", new { roleId, roleName = "Anonymous" })).StatusCode);
         Assert.Equal(HttpStatusCode.OK, (await client.PostAsJsonAsync("api/v1/update-role", new { roleId, roleName = name + "X" })).StatusCode);
         var roles = await (await client.PostAsync("api/v1/get-all-roles", null)).Content.ReadFromJsonAsync<JsonElement>();
         Assert.Contains(roles.EnumerateArray(), r => r.GetProperty("id").GetString() == roleId && r.GetProperty("name").GetString() == name + "X");

@@ -45,6 +45,7 @@ internal sealed class UpdateRole : IEndpoint
         .Produces<MessageClass>()
         .ProducesProblem(StatusCodes.Status400BadRequest)
         .ProducesProblem(StatusCodes.Status500InternalServerError)
+        .RequireAuthorization()
         .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
         .MapToApiVersion(1);
     }

@@ -29,7 +29,7 @@ public sealed class ChangePassword : IEndpoint
                 ErrorOr<MessageClass> result = await sender.Send(command, cancellationToken);
 
                 // Match result
-                return result.IsError ? CustomResults.Problem(result) : Results.Ok(result);
+                return result.IsError ? CustomResults.Problem(result) : Results.Ok(result.Value);
             })
             .WithTags("Users")
             .WithName("ChangePassword")

@@ -30,6 +30,7 @@ internal sealed class GetAllUsers : IEndpoint
         .Produces(StatusCodes.Status200OK)
         .ProducesProblem(StatusCodes.Status400BadRequest)
         .ProducesProblem(StatusCodes.Status500InternalServerError)
+        .RequireAuthorization()
         .WithApiVersionSet(app.NewApiVersionSet()
        .HasApiVersion(1)
        .Build())
