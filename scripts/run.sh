@@ -11,4 +11,4 @@ dotnet run --no-build --project stubs/RegistrationService -- --urls http://127.0
 stub=$!
 trap 'kill $stub 2>/dev/null || true' EXIT
 
-ASPNETCORE_ENVIRONMENT=Development dotnet run --no-build --project 002_ReconciliationProApi/src/Web/Api -- --urls http://127.0.0.1:5080
+ASPNETCORE_ENVIRONMENT=Development dotnet run --no-build --project src/Web/Api -- --urls http://127.0.0.1:5080
