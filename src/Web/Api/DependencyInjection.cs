@@ -15,7 +15,7 @@ public static class DependencyInjection
         services.AddSwaggerGen(options => options.CustomSchemaIds(type => type.FullName?.Replace('+', '.')));
         services.AddApiVersioning(options =>
         {
-            options.DefaultApiVersion = new Asp.Versioning.ApiVersion(1);
+            options.DefaultApiVersion = new Asp.Versioning.ApiVersion(Endpoints.ApiVersions.V1);
             options.ApiVersionReader = new Asp.Versioning.UrlSegmentApiVersionReader();
         }).AddApiExplorer(options =>
         {

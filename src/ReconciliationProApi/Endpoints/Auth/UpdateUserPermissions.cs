@@ -32,7 +32,7 @@ public class UpdateUserPermissions : IEndpoint
         .Produces(StatusCodes.Status200OK)
         .ProducesProblem(StatusCodes.Status400BadRequest)
         .ProducesProblem(StatusCodes.Status500InternalServerError)
-        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(new Asp.Versioning.ApiVersion(1)).Build())
-        .MapToApiVersion(1);
+        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(new Asp.Versioning.ApiVersion(ApiVersions.V1)).Build())
+        .MapToApiVersion(ApiVersions.V1);
     }
 }

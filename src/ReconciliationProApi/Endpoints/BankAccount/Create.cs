@@ -18,7 +18,7 @@ internal sealed class Create : IEndpoint
     public void MapEndpoint(IEndpointRouteBuilder app)
     {
         var versionSet = app.NewApiVersionSet().HasApiVersion(
-            new ApiVersion(1)).Build();
+            new ApiVersion(ApiVersions.V1)).Build();
 
         app.MapPost("api/v{version:apiVersion}/BankAccount/Create-Bank-Account",
                 async (CreateBankAccountCommand command, ISender sender, CancellationToken cancellationToken) =>
@@ -29,10 +29,10 @@ internal sealed class Create : IEndpoint
                     return Results.Ok(ApiResults.Success(userId, "Bank Account created successfully"));
                 }).WithName("CreateBankAccount")
             .WithTags("BankAccount")
-            .Produces(200)
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .Produces(StatusCodes.Status200OK)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(versionSet)
-            .MapToApiVersion(1);
+            .MapToApiVersion(ApiVersions.V1);
     }
 }

@@ -16,7 +16,7 @@ internal sealed class GetAll : IEndpoint
     public void MapEndpoint(IEndpointRouteBuilder app)
     {
         var versionSet = app.NewApiVersionSet().HasApiVersion(
-            new ApiVersion(1)).Build();
+            new ApiVersion(ApiVersions.V1)).Build();
 
         app.MapGet("api/v{version:apiVersion}/BankAccount/Get-All-Bank-Account",
                 async (ISender sender,CancellationToken cancellationToken)=>
@@ -28,10 +28,10 @@ internal sealed class GetAll : IEndpoint
                     return Results.Ok(result);
                 }).WithName("GetAllBankAccounts")
             .WithTags("BankAccount")
-            .Produces(200)
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .Produces(StatusCodes.Status200OK)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(versionSet)
-            .MapToApiVersion(1);
+            .MapToApiVersion(ApiVersions.V1);
     }
 }

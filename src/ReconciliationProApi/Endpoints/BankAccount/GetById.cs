@@ -16,7 +16,7 @@ internal sealed class GetById : IEndpoint
     public void MapEndpoint(IEndpointRouteBuilder app)
     {
         var versionSet = app.NewApiVersionSet().HasApiVersion(
-            new ApiVersion(1)).Build();
+            new ApiVersion(ApiVersions.V1)).Build();
 
         app.MapGet("api/v{version:apiVersion}/BankAccount/Get-Bank-Account-By-Id/{accountId:long}",
                 async (long accountId, ISender sender, CancellationToken cancellationToken) =>
@@ -33,10 +33,10 @@ internal sealed class GetById : IEndpoint
 
                 }).WithName("GetBankAccountById")
             .WithTags("BankAccount")
-            .Produces(200)
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .Produces(StatusCodes.Status200OK)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(versionSet)
-            .MapToApiVersion(1);
+            .MapToApiVersion(ApiVersions.V1);
     }
 }

@@ -29,7 +29,7 @@ internal sealed class CreateBankStatement : IEndpoint
             .Produces<long>()
             .ProducesProblem(StatusCodes.Status400BadRequest)
             .ProducesProblem(StatusCodes.Status500InternalServerError)
-            .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
-            .MapToApiVersion(1);
+            .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
+            .MapToApiVersion(ApiVersions.V1);
     }
 }

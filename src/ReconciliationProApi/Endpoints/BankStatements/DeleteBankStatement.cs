@@ -17,7 +17,7 @@ internal sealed class DeleteBankStatement : IEndpoint
     public void MapEndpoint(IEndpointRouteBuilder app)
     {
         var versionSet = app.NewApiVersionSet().HasApiVersion(
-            new ApiVersion(1)).Build();
+            new ApiVersion(ApiVersions.V1)).Build();
 
         app.MapDelete("/api/v{version:apiVersion}/BankStatement/Delete-Bank-Statement/{id:long}",
                 async (long id, ISender sender, CancellationToken cancellationToken) =>
@@ -30,10 +30,10 @@ internal sealed class DeleteBankStatement : IEndpoint
 
                 }).WithName("DeleteBankStatement")
             .WithTags("BankStatements")
-            .Produces(200)
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .Produces(StatusCodes.Status200OK)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(versionSet)
-            .MapToApiVersion(1);
+            .MapToApiVersion(ApiVersions.V1);
     }
 }

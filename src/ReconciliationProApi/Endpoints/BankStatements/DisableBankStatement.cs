@@ -15,7 +15,7 @@ internal sealed class DisableBankStatement : IEndpoint
     public void MapEndpoint(IEndpointRouteBuilder app)
     {
         var versionSet = app.NewApiVersionSet().HasApiVersion(
-            new ApiVersion(1)).Build();
+            new ApiVersion(ApiVersions.V1)).Build();
 
         // The pattern has no leading slash, unlike the delete route; routing treats both forms as
         // rooted, so the URL is the same.
@@ -35,10 +35,10 @@ internal sealed class DisableBankStatement : IEndpoint
 
                 }).WithName("DisableBankStatement")
             .WithTags("BankStatements")
-            .Produces(200)
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .Produces(StatusCodes.Status200OK)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(versionSet)
-            .MapToApiVersion(1);
+            .MapToApiVersion(ApiVersions.V1);
     }
 }

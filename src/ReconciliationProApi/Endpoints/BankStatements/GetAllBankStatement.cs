@@ -16,7 +16,7 @@ internal sealed class GetAllBankStatement : IEndpoint
     public void MapEndpoint(IEndpointRouteBuilder app)
     {
         var versionSet = app.NewApiVersionSet().HasApiVersion(
-            new ApiVersion(1)).Build();
+            new ApiVersion(ApiVersions.V1)).Build();
 
         app.MapGet("/api/v{version:apiVersion}/BankStatement/Get-All-Bank-Statements",
                 async (ISender sender, CancellationToken cancellationToken) =>
@@ -30,10 +30,10 @@ internal sealed class GetAllBankStatement : IEndpoint
                 })
             .WithName("GetAllBankStatements")
             .WithTags("BankStatements")
-            .Produces(200)
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .Produces(StatusCodes.Status200OK)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(versionSet)
-            .MapToApiVersion(1);
+            .MapToApiVersion(ApiVersions.V1);
     }
 }

@@ -15,7 +15,7 @@ internal sealed class GetByIdBankStatement : IEndpoint
     public void MapEndpoint(IEndpointRouteBuilder app)
     {
         var versionSet = app.NewApiVersionSet().HasApiVersion(
-            new ApiVersion(1)).Build();
+            new ApiVersion(ApiVersions.V1)).Build();
 
         app.MapGet("/api/v{version:apiVersion}/BankStatement/Get-Bank-Statement-By-Id/{id:long}",
                 async (long id, ISender sender, CancellationToken cancellationToken) =>
@@ -28,10 +28,10 @@ internal sealed class GetByIdBankStatement : IEndpoint
 
                 }).WithName("GetByIdBankStatement")
             .WithTags("BankStatements")
-            .Produces(200)
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .Produces(StatusCodes.Status200OK)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(versionSet)
-            .MapToApiVersion(1);
+            .MapToApiVersion(ApiVersions.V1);
     }
 }

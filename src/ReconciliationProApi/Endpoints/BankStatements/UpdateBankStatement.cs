@@ -16,7 +16,7 @@ internal sealed class UpdateBankStatement : IEndpoint
     public void MapEndpoint(IEndpointRouteBuilder app)
     {
         var versionSet = app.NewApiVersionSet().HasApiVersion(
-            new ApiVersion(1)).Build();
+            new ApiVersion(ApiVersions.V1)).Build();
 
         // The route text contains a space in "Update-Bank Statement", so clients must send it
         // URL-encoded, as %20, to match.
@@ -27,10 +27,10 @@ internal sealed class UpdateBankStatement : IEndpoint
                     return Results.Ok(result);
                 }).WithName("UpdateBankStatement")
             .WithTags("BankStatements")
-            .Produces(200)
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .Produces(StatusCodes.Status200OK)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(versionSet)
-            .MapToApiVersion(1);
+            .MapToApiVersion(ApiVersions.V1);
     }
 }

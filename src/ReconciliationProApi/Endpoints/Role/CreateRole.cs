@@ -25,8 +25,8 @@ internal sealed class CreateRole : IEndpoint
             .WithName(nameof(CreateRole))
             .WithTags(Tags.UserRole)
             .Produces<MessageClass>()
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
             .MapToApiVersion(ApiVersions.V1);
     }

@@ -26,8 +26,8 @@ internal sealed class DeleteRole : IEndpoint
             .WithName(nameof(DeleteRole))
             .WithTags(Tags.UserRole)
             .Produces<MessageClass>()
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
             .MapToApiVersion(ApiVersions.V1);
     }

@@ -24,8 +24,8 @@ internal sealed class GetAllRoles : IEndpoint
             .WithName(nameof(GetAllRoles))
             .WithTags(Tags.UserRole)
             .Produces<IQueryable<IdentityRole>>()
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
             .MapToApiVersion(ApiVersions.V1);
     }

@@ -46,7 +46,7 @@ internal sealed class UpdateRole : IEndpoint
         .ProducesProblem(StatusCodes.Status400BadRequest)
         .ProducesProblem(StatusCodes.Status500InternalServerError)
         .RequireAuthorization()
-        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
-        .MapToApiVersion(1);
+        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
+        .MapToApiVersion(ApiVersions.V1);
     }
 }

@@ -41,7 +41,7 @@ internal sealed class CreateTransction : IEndpoint
         .ProducesProblem(Status500InternalServerError)
         .WithName(nameof(CreateTransction))
         .WithTags("Transaction")
-        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
-        .MapToApiVersion(1);
+        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
+        .MapToApiVersion(ApiVersions.V1);
     }
 }

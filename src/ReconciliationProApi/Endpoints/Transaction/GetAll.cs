@@ -37,7 +37,7 @@ internal sealed class GetAll : IEndpoint
         .ProducesProblem(StatusCodes.Status500InternalServerError)
         .WithName(nameof(GetAll))
         .WithTags("Transaction")
-        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
-        .MapToApiVersion(1);
+        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
+        .MapToApiVersion(ApiVersions.V1);
     }
 }

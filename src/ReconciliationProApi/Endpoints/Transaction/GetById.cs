@@ -36,7 +36,7 @@ internal sealed class GetById : IEndpoint
         .ProducesProblem(StatusCodes.Status500InternalServerError)
         .WithName(nameof(GetById))
         .WithTags("Transaction")
-        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
-        .MapToApiVersion(1);
+        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
+        .MapToApiVersion(ApiVersions.V1);
     }
 }

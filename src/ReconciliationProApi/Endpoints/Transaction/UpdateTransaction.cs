@@ -16,9 +16,9 @@ internal sealed class UpdateTransaction : IEndpoint
             })
             .WithName(nameof(UpdateTransaction))
             .WithTags(nameof(Transaction))
-            .Produces<string>(200)
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .Produces<string>(StatusCodes.Status200OK)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
             .MapToApiVersion(ApiVersions.V1);
     }

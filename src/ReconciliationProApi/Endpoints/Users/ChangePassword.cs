@@ -33,11 +33,11 @@ public sealed class ChangePassword : IEndpoint
             })
             .WithTags("Users")
             .WithName("ChangePassword")
-            .Produces(200)
-            .ProducesProblem(400)
-            .ProducesProblem(500)
+            .Produces(StatusCodes.Status200OK)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
             .RequireAuthorization()
-            .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
-            .MapToApiVersion(1);
+            .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
+            .MapToApiVersion(ApiVersions.V1);
     }
 }

@@ -47,8 +47,8 @@ internal sealed class Login : IEndpoint
         .ProducesProblem(Status500InternalServerError)
         .WithName("Login")
         .WithTags("Users")
-        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
-        .MapToApiVersion(1);
+        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
+        .MapToApiVersion(ApiVersions.V1);
     }
 
     public sealed record Request(string Email, string Password);

@@ -40,7 +40,7 @@ public sealed class PasswordResetRequest : IEndpoint
         .ProducesProblem(StatusCodes.Status500InternalServerError)
         .WithTags("Users")
         .WithName(nameof(PasswordResetRequest))
-        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
-        .MapToApiVersion(1);
+        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
+        .MapToApiVersion(ApiVersions.V1);
     }
 }

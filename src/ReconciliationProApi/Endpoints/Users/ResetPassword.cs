@@ -41,7 +41,7 @@ public sealed class ResetPassword : IEndpoint
         .ProducesProblem(StatusCodes.Status500InternalServerError)
         .WithTags("Users")
         .WithName(nameof(ResetPassword))
-        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
-        .MapToApiVersion(1);
+        .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
+        .MapToApiVersion(ApiVersions.V1);
     }
 }

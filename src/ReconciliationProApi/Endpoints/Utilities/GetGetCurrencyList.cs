@@ -25,10 +25,10 @@ internal sealed class GetGetCurrencyList : IEndpoint
             })
             .WithTags("Utilities")
             .WithName("GetCurrencyList")
-            .Produces(200)
-            .ProducesProblem(400)
-            .ProducesProblem(500)
-            .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(1).Build())
-            .MapToApiVersion(1);
+            .Produces(StatusCodes.Status200OK)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError)
+            .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
+            .MapToApiVersion(ApiVersions.V1);
     }
 }

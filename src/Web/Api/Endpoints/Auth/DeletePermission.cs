@@ -32,8 +32,8 @@ internal sealed class DeletePermission : IEndpoint
            .WithName(nameof(DeletePermission))
            .WithTags(Tags.UserAuth)
            .Produces<MessageClass>()
-           .ProducesProblem(400)
-           .ProducesProblem(500)
+           .ProducesProblem(StatusCodes.Status400BadRequest)
+           .ProducesProblem(StatusCodes.Status500InternalServerError)
            .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
            .MapToApiVersion(ApiVersions.V1);
     }

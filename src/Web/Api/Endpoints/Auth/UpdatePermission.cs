@@ -33,8 +33,8 @@ internal sealed class UpdatePermission : IEndpoint
            .WithName(nameof(UpdatePermission))
            .WithTags(Tags.UserAuth)
            .Produces<MessageClass>()
-           .ProducesProblem(400)
-           .ProducesProblem(500)
+           .ProducesProblem(StatusCodes.Status400BadRequest)
+           .ProducesProblem(StatusCodes.Status500InternalServerError)
            .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(ApiVersions.V1).Build())
            .MapToApiVersion(ApiVersions.V1);
     }

@@ -21,7 +21,7 @@ internal sealed class GetAllAppUsers : IEndpoint
         .ProducesProblem(StatusCodes.Status400BadRequest)
         .ProducesProblem(StatusCodes.Status500InternalServerError)
         .WithApiVersionSet(app.NewApiVersionSet()
-       .HasApiVersion(1)
+       .HasApiVersion(ApiVersions.V1)
        .Build())
-        .MapToApiVersion(1);
+        .MapToApiVersion(ApiVersions.V1);
 }

@@ -32,9 +32,9 @@ internal sealed class GetAllUsers : IEndpoint
         .ProducesProblem(StatusCodes.Status500InternalServerError)
         .RequireAuthorization()
         .WithApiVersionSet(app.NewApiVersionSet()
-       .HasApiVersion(1)
+       .HasApiVersion(ApiVersions.V1)
        .Build())
-        .MapToApiVersion(1);
+        .MapToApiVersion(ApiVersions.V1);
     
     
 }

@@ -22,9 +22,9 @@ internal sealed class GetById : IEndpoint
         .ProducesProblem(StatusCodes.Status500InternalServerError)
         .RequireAuthorization() 
         .WithApiVersionSet(app.NewApiVersionSet()
-       .HasApiVersion(1)
+       .HasApiVersion(ApiVersions.V1)
        .Build())
-        .MapToApiVersion(1);
+        .MapToApiVersion(ApiVersions.V1);
     
     
 }

@@ -21,7 +21,7 @@ internal sealed class GetUserByEmail : IEndpoint
         .ProducesProblem(StatusCodes.Status500InternalServerError)
         .RequireAuthorization()
         .WithApiVersionSet(app.NewApiVersionSet()
-       .HasApiVersion(1)
+       .HasApiVersion(ApiVersions.V1)
        .Build())
-        .MapToApiVersion(1);
+        .MapToApiVersion(ApiVersions.V1);
 }

@@ -20,14 +20,14 @@ public class UpdateUser : IEndpoint
                 id => Results.Ok(id),
                 _ => result.Problem());
             })
-            .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(new ApiVersion(1)).Build())
-            .MapToApiVersion(1)
+            .WithApiVersionSet(app.NewApiVersionSet().HasApiVersion(new ApiVersion(ApiVersions.V1)).Build())
+            .MapToApiVersion(ApiVersions.V1)
             .WithName("UpdateUserProfile")
             .WithTags("Users")
             .RequireAuthorization()
-            .Produces(200)
-            .ProducesProblem(400)
-            .ProducesProblem(500);
+            .Produces(StatusCodes.Status200OK)
+            .ProducesProblem(StatusCodes.Status400BadRequest)
+            .ProducesProblem(StatusCodes.Status500InternalServerError);
     }
 
     public sealed record Request(string Email, string FirstName, string LastName);
