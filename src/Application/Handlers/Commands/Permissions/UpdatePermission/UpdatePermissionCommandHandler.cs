@@ -43,8 +43,7 @@ namespace Application.Handlers.Commands.Permissions.UpdatePermission
                 if (existingPermission is null)
                 {
                     _logger.LogWarning("Permission with ID {Id} not found for update.", command.PermissionId);
-                    // PermissionId is already a string, so ToString returns the same value.
-                    return Errors.Common.NotFound("Permission", command.PermissionId.ToString());
+                    return Errors.Common.NotFound("Permission", command.PermissionId);
                 }
 
                 // The entity is built wholly from the command, so every listed field is

@@ -48,11 +48,7 @@ namespace Application.Handlers.Commands.Users.GetPassword
             try
             {
                 // Success always returns a MessageClass with no fields set.
-                MessageClass returnData = new MessageClass
-                {
-                };
-
-                return returnData;
+                return new MessageClass();
             }
             catch (Exception e)
             {

@@ -62,8 +62,6 @@ internal sealed class LoginUserCommandHandler(
                 return Common.Unauthorized("User", "User not recognized. Invalid login attempt.");
             }
 
-            SignInResult result = new();
-            
             bool useKeycloak = _iconfiguration["AppSettings:KeycloakEnabled"] != null 
                 ? Convert.ToBoolean(_iconfiguration["AppSettings:KeycloakEnabled"])
                 : false;
@@ -72,7 +70,7 @@ internal sealed class LoginUserCommandHandler(
             
             _logger.LogInformation("Password validation result for {Email}: {Result}", users.Email, passwordValid);
             
-            result = await _iuserRespository.PasswordSignInAsync(users, command.Password.Trim(), command.RememberMe, false);
+            var result = await _iuserRespository.PasswordSignInAsync(users, command.Password.Trim(), command.RememberMe, false);
 
             if (result.IsLockedOut)
             {

@@ -26,7 +26,7 @@ internal sealed class ProcessPasswordRecoveryCommandHandler : ICommandHandler<Pa
         {
             string path = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "EmailTemplate", "GetPasswordEmail.html");
             await _emailAddressService.ValidateTransactionAndSendMail(path, command.Email, "Password Recovery");
-            return System.Convert.ToString("Mail sent successfully. Please check your inbox or spam folder for the recovery email.");
+            return "Mail sent successfully. Please check your inbox or spam folder for the recovery email.";
         }
         catch (Exception ex)
         {

@@ -19,14 +19,12 @@ internal sealed class GetStateListQueryHandler : IQueryHandler<GetStateListQuery
     }
     public async Task<ErrorOr<List<StateDto>>> Handle(GetStateListQuery query, CancellationToken cancellationToken)
     {
-        var response = new List<StateDto>();
         // Every exception is caught and returned as an error carrying ex.ToString(), so this
         // handler does not throw.
         try
         {
-            string url = "";
             var state = await _httpClientHandlerService.GetAsync<List<StateDto>>(
-                $"{url}/api/v1/PayerRegistration/get-state-lists",
+                "/api/v1/PayerRegistration/get-state-lists",
                 string.Empty
             );
 

@@ -26,7 +26,7 @@ public class CreateTransactionDefinitionQueryHandler : IRequestHandler<CreateTra
             TransID = 0L, // Let the database handle this (IDENTITY)
             Description = request.CreateRequest.Description,
             TypeCode = request.CreateRequest.TypeCode,
-            ElementCategoryID = (long)request.CreateRequest.ElementCategoryID,
+            ElementCategoryID = request.CreateRequest.ElementCategoryID,
             CreatedBy = request.CreateRequest.CreatedBy,
             CreatedAt = DateTime.UtcNow,
             IsActive = request.CreateRequest.IsActive

@@ -31,7 +31,7 @@ public class GetTransactionDefinitionByIdQueryHandler : IRequestHandler<GetTrans
             TransID = td.TransID,
             Description = td.Description,
             TypeCode = td.TypeCode,
-            ElementCategoryID = (long)int.Parse(td.ElementCategoryID.ToString()),
+            ElementCategoryID = td.ElementCategoryID,
             CreatedBy = td.CreatedBy,
             CreatedAt = td.CreatedAt,
             IsActive = td.IsActive,

@@ -29,12 +29,12 @@ internal sealed class GetUserByEmailQueryHandler : IQueryHandler<GetUserByEmailQ
 
             if (user == null)
             {
-                return Common.NotFound(string.Format("User"), query.Email.ToString()!);
+                return Common.NotFound("User", query.Email);
             }
 
             var response = new UserResponse
             {
-                Id = user.Id.ToString(),
+                Id = user.Id,
                 FirstName = user.FirstName,
                 LastName = user.LastName,
                 Email = user.Email
