@@ -25,8 +25,8 @@ internal sealed class Create : IEndpoint
                 {
                     // The value the create command returns is passed to ApiResults.Success as the
                     // response payload, with a fixed message.
-                    var userId = await sender.Send(command, cancellationToken);
-                    return Results.Ok(ApiResults.Success(userId, "Bank Account created successfully"));
+                    var accountId = await sender.Send(command, cancellationToken);
+                    return Results.Ok(ApiResults.Success(accountId, "Bank Account created successfully"));
                 }).WithName("CreateBankAccount")
             .WithTags("BankAccount")
             .Produces(StatusCodes.Status200OK)

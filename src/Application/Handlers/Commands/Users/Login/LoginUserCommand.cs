@@ -44,19 +44,19 @@ internal sealed class LoginUserCommandHandler(
                 return Common.Validation("Password", "Password cannot be empty");
             }
             
-            var users = await _iuserRespository.FindUserAsync(command.Email, cancellationToken);
-            if (users == null)
+            var user = await _iuserRespository.FindUserAsync(command.Email, cancellationToken);
+            if (user == null)
             {
                 _logger.LogWarning("User with email {Email} not found.", command.Email);
                 return Common.NotFound("User", command.Email);
             }
             
-            if (string.IsNullOrWhiteSpace(users.PasswordHash))
+            if (string.IsNullOrWhiteSpace(user.PasswordHash))
             {
                 _logger.LogWarning("User {Email} has an empty or null PasswordHash.", command.Email);
                 return Common.Unauthorized("User", "User not recognized");
             }
-            if (string.IsNullOrWhiteSpace(users.UserName))
+            if (string.IsNullOrWhiteSpace(user.UserName))
             {
                 _logger.LogWarning("User {Email} has an empty or null UserName.", command.Email);
                 return Common.Unauthorized("User", "User not recognized. Invalid login attempt.");
@@ -66,11 +66,11 @@ internal sealed class LoginUserCommandHandler(
                 ? Convert.ToBoolean(_iconfiguration["AppSettings:KeycloakEnabled"])
                 : false;
             
-            var passwordValid = await _iuserRespository.CheckPasswordAsync(users, command.Password.Trim());
+            var passwordValid = await _iuserRespository.CheckPasswordAsync(user, command.Password.Trim());
             
-            _logger.LogInformation("Password validation result for {Email}: {Result}", users.Email, passwordValid);
+            _logger.LogInformation("Password validation result for {Email}: {Result}", user.Email, passwordValid);
             
-            var result = await _iuserRespository.PasswordSignInAsync(users, command.Password.Trim(), command.RememberMe, false);
+            var result = await _iuserRespository.PasswordSignInAsync(user, command.Password.Trim(), command.RememberMe, false);
 
             if (result.IsLockedOut)
             {
@@ -86,7 +86,7 @@ internal sealed class LoginUserCommandHandler(
             
             if (!result.Succeeded)
             {
-                result = _iuserRespository.VerifyPassword(users, command.Password.Trim());
+                result = _iuserRespository.VerifyPassword(user, command.Password.Trim());
             }
 
             if (!result.Succeeded)
@@ -94,7 +94,7 @@ internal sealed class LoginUserCommandHandler(
                 return Common.Unauthorized("User", "Invalid login attempt.");
             }
 
-            var permission = await _iPermissionRepository.GetPermissionsByUserIdAsync(users.Id);
+            var permission = await _iPermissionRepository.GetPermissionsByUserIdAsync(user.Id);
             if (!permission.Any())
             {
                 _logger.LogWarning("User {Email} does not have any permissions assigned.", command.Email);
@@ -102,7 +102,7 @@ internal sealed class LoginUserCommandHandler(
             }
             
             // Retrieve the user's roles 
-            var userRoles = await _iPermissionRepository.GetRolesForUserAsync(users.Id);
+            var userRoles = await _iPermissionRepository.GetRolesForUserAsync(user.Id);
             if (userRoles == null || userRoles.Roles.Count == 0)
             {
                 _logger.LogWarning("User {Email} does not have any roles assigned.", command.Email);
@@ -112,23 +112,23 @@ internal sealed class LoginUserCommandHandler(
             // Create the user profile 
             var userProfile = new UserProfile
             {
-                Id = users.Id,
-                IdentityId = users.IdentityId,
-                Email = users.Email,
-                FirstName = users.FirstName,
-                LastName = users.LastName,
-                ProfilePicture = users.ProfilePicture,
+                Id = user.Id,
+                IdentityId = user.IdentityId,
+                Email = user.Email,
+                FirstName = user.FirstName,
+                LastName = user.LastName,
+                ProfilePicture = user.ProfilePicture,
                 RoleId = userRoles.Roles.First().Id,
                 RoleName = userRoles.Roles.First().Name,
-                MustChangePassword = users.MustChangePassword,
-                PhoneNumber = users.PhoneNumber 
+                MustChangePassword = user.MustChangePassword,
+                PhoneNumber = user.PhoneNumber 
             };
 
             // Generate the JWT token 
             var tokenRequest = new TokenRequest 
             { 
-                Email = users.Email, 
-                Id = users.Id,
+                Email = user.Email, 
+                Id = user.Id,
                 Role = userRoles.Roles.First().Name
             };
             var token = _tokenProvider.CreateToken(tokenRequest);
@@ -145,7 +145,7 @@ internal sealed class LoginUserCommandHandler(
                 ExpiresAt = token.ExpiresAt,
                 RefreshToken = token.RefreshToken,
                 RefreshTokenExpiresAt = token.RefreshTokenExpiresAt,
-                UserName = users.UserName,
+                UserName = user.UserName,
                 User = userProfile,
                 Permissions = permission
             };

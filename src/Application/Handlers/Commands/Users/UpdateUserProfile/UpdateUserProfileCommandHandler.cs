@@ -26,7 +26,7 @@ internal sealed class UpdateUserProfileCommandHandler(
         IConfiguration configuration)
     : ICommandHandler<UpdateUserProfileCommand, Response<User>>
 {
-    readonly IUserRespository _accountsUsersClient = _iUserRespository;
+    readonly IUserRespository _userRespository = _iUserRespository;
     readonly ILogger<UpdateUserProfileCommandHandler> _logger = logger;
     readonly IDateTimeProvider _iDateTimeProvider = iDateTimeProvider;
     readonly IConfiguration _iconfiguration = configuration;
@@ -37,7 +37,7 @@ internal sealed class UpdateUserProfileCommandHandler(
     {
         try
         {
-            bool existingUserEntity = await _accountsUsersClient.GetAnyByUserEmailAsync(command.Email, cancellationToken);
+            bool existingUserEntity = await _userRespository.GetAnyByUserEmailAsync(command.Email, cancellationToken);
             if (!existingUserEntity)
             {
                 return Errors.Common.NotFound("User", command.Email);
@@ -64,7 +64,7 @@ internal sealed class UpdateUserProfileCommandHandler(
                 MustChangePassword = true
             };
 
-            await _accountsUsersClient.UpdateAsync(user, cancellationToken);
+            await _userRespository.UpdateAsync(user, cancellationToken);
 
             //save user
             await _unitOfWork.PersistChangesAsync(cancellationToken: cancellationToken);
@@ -93,7 +93,7 @@ internal sealed class UpdateUserProfileCommandHandler(
             await _unitOfWork.BeginTransactionAsync(cancellationToken);
             
             //check if the user exist in the tbl_users by checking the userRepository on email
-            var existingUserEntity = await _accountsUsersClient.GetUserDetailsByEmailAsync(email,
+            var existingUserEntity = await _userRespository.GetUserDetailsByEmailAsync(email,
                 cancellationToken);
 
             if (existingUserEntity != null)

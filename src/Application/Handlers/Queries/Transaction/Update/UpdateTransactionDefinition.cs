@@ -25,7 +25,7 @@ public class UpdateTransactionDefinitionQueryHandler : IRequestHandler<UpdateTra
 
     public async Task<bool> Handle(UpdateTransactionDefinitionQuery request, CancellationToken cancellationToken)
     {
-        var result = new TransactionDefinition
+        var definition = new TransactionDefinition
         {
             TransID = request.updaterequest.TransID,
             Description = request.updaterequest.Description,
@@ -37,6 +37,6 @@ public class UpdateTransactionDefinitionQueryHandler : IRequestHandler<UpdateTra
         };
         // Success means any non-null return from UpdateAsync. Exceptions are not caught and reach
         // the caller.
-        return await _repository.UpdateAsync(result) != null;
+        return await _repository.UpdateAsync(definition) != null;
     }
 }
